@@ -34,12 +34,10 @@ namespace ViceController
                     && !string.IsNullOrEmpty(branchNo) && !string.IsNullOrEmpty(posId)
                     && !string.IsNullOrEmpty(processName) && processId > -1)
                 {
-                    // The entity is created before the file check, so a missing ViceDisplay.exe
-                    // returns an entity with default ViceProcessId and ServerUri instead of null.
-                    viceEntity = new ViceEntityForPB();
                     string path = Path.Combine(startupPath, "ViceDisplay.exe");
                     if (File.Exists(path))
                     {
+                        viceEntity = new ViceEntityForPB();
                         // A fresh GUID per launch names the IPC channel. The same value goes on
                         // the command line and into the URL below, so the two must always match or
                         // the till cannot reach the new screen.
@@ -89,7 +87,7 @@ namespace ViceController
                         viceEntity.ServerUri = url.ToString();
 
                         #region 确保新开启的副屏进程已经创建ServerChannel
-                        DateTime timeout = DateTime.Now.AddSeconds(1000);
+                        DateTime timeout = DateTime.Now;
                         int flag = 1;
                         while (true)
                         {
@@ -159,7 +157,7 @@ namespace ViceController
                 {
                     // GetProcessById throws when no process has that id, and the catch below turns
                     // that into false.
-                    if (System.Diagnostics.Process.GetProcessById(viceEntity.ViceProcessId) != null)
+                    if (!System.Diagnostics.Process.GetProcessById(viceEntity.ViceProcessId).HasExited)
                     {
                         ret = true;
                     }
