@@ -9,7 +9,7 @@ using Xunit;
 namespace ViceController.Tests
 {
     /// <summary>
-    /// 记录收到的命令的CmdShipper，在测试自己的IPC服务端通道上提供
+    /// 记录收到的命令的CmdShipper，在测试自己的IPC通道上提供
     /// </summary>
     public class RecordingCmdShipper : CmdShipper
     {
@@ -46,27 +46,21 @@ namespace ViceController.Tests
     /// <summary>
     /// 检查ViceManagerForPB送到副屏显示程序的命令
     /// </summary>
-    [Collection("RecordingCmdShipper")]
     public class CmdTests
     {
         private static readonly string portName = Guid.NewGuid().ToString();
-        private static readonly object channelLock = new object();
-        private static bool channelRegistered = false;
 
         private readonly ViceManagerForPB manager = new ViceManagerForPB();
         private readonly RecordingCmdShipper shipper = new RecordingCmdShipper();
         private readonly ViceEntityForPB viceEntity = new ViceEntityForPB();
 
+        static CmdTests()
+        {
+            ChannelServices.RegisterChannel(new IpcChannel(portName), false);
+        }
+
         public CmdTests()
         {
-            lock (channelLock)
-            {
-                if (!channelRegistered)
-                {
-                    ChannelServices.RegisterChannel(new IpcChannel(portName), false);
-                    channelRegistered = true;
-                }
-            }
             string objectUri = Guid.NewGuid().ToString();
             RemotingServices.Marshal(this.shipper, objectUri, typeof(CmdShipper));
             this.viceEntity.ServerUri = "ipc://" + portName + "/" + objectUri;
